@@ -14,6 +14,7 @@ public class CambioSkin : MonoBehaviour {
 		barraInicia = false;
 		sonido = GetComponent<AudioSource> ();
 		finalBueno = true;
+		OnStart ();
 	}
 	
 	/// <summary>
