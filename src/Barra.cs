@@ -10,7 +10,7 @@ public class Barra : MonoBehaviour {
 	public float reduceBar;
 	public float nextTimeRate;
 	
-	private float maxBar;
+	private float currentBar;
 	private SpriteRenderer bar;
 	private Vector2 barScale;
 
@@ -28,7 +28,7 @@ public class Barra : MonoBehaviour {
 		timeRate = 0.05f;
 		reduceBar = 1f;
 		nextTimeRate = 0f;
-		maxBar = 100f;
+		currentBar = 100f;
 		bar = GetComponent<SpriteRenderer> ();
 		barScale = bar.transform.localScale;
 		objectsDancing = false;
@@ -48,15 +48,15 @@ public class Barra : MonoBehaviour {
 		}
 		
 		// One unit per 0.05 s step: 100 units take about 5 seconds of play.
-		if (maxBar > 0 && Time.time > nextTimeRate && activa) {
+		if (currentBar > 0 && Time.time > nextTimeRate && activa) {
 			nextTimeRate = Time.time + timeRate;
-			maxBar -= reduceBar;
+			currentBar -= reduceBar;
 			ReduceBar();		
 		}
 
 		// activa is cleared here so the drain stops, but this block still runs on every later
-		// FixedUpdate while maxBar stays at or below zero.
-		if (maxBar <= 0)
+		// FixedUpdate while currentBar stays at or below zero.
+		if (currentBar <= 0)
 		{
 			activa = false;
 			objeto1.Stop ();
@@ -134,9 +134,9 @@ public class Barra : MonoBehaviour {
 	
 	private void ReduceBar()
 	{
-		// Width is proportional to the remaining bar: at maxBar 40 the x scale is 0.4 of the
+		// Width is proportional to the remaining bar: at currentBar 40 the x scale is 0.4 of the
 		// starting scale.
-		bar.transform.localScale = new Vector2 (barScale.x * maxBar * 0.01f, 1);
+		bar.transform.localScale = new Vector2 (barScale.x * currentBar * 0.01f, 1);
 	}
 
 	private void NextLevel()
