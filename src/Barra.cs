@@ -47,7 +47,7 @@ public class Barra : MonoBehaviour {
 			}
 		}
 		
-		// One unit per 0.05 s step: 100 units take about 5 seconds of play.
+		// One unit once more than 0.05 s have passed: every third 0.02 s step, so 100 units take about 6 seconds.
 		if (currentBar > 0 && Time.time > nextTimeRate && activa) {
 			nextTimeRate = Time.time + timeRate;
 			currentBar -= reduceBar;
